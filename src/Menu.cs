@@ -14,8 +14,7 @@ public class Menu : MonoBehaviour
 
     private void OnMouseEnter()
     {
-        // Scaling the returned copy of localScale leaves the transform unchanged.
-        this.transform.localScale.Scale(new Vector3(1.2f, 1, 1.2f));
+        this.transform.localScale = new Vector3(1.2f, 1, 1.2f);
     }
 
     private void Start()
@@ -46,6 +45,6 @@ public class Menu : MonoBehaviour
 
     private void OnMouseExit()
     {
-        this.transform.localScale.Scale(new Vector3(1, 1, 1));
+        this.transform.localScale = new Vector3(1, 1, 1);
     }
 }

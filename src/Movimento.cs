@@ -85,9 +85,9 @@ public class Movimento : MonoBehaviour
             else
                 moveDirection = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical"));
 
-			// The camera moves along world axes, while the player's input is turned into its own
-			// facing.
-			if(!isCamera)
+			// The camera's input is turned into its own facing, which the corners turn; the player's
+			// input follows the tunnel's world axes.
+			if(isCamera)
 				moveDirection = transform.TransformDirection(moveDirection); //world coordinates
 			
             moveDirection *= speed;
