@@ -17,7 +17,6 @@ public record struct Vector3(float x, float y, float z)
     public static Vector3 up => new(0, 1, 0);
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
-    public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
     static float R(float v) => MathF.Round(v, 1) + 0f;
     public override string ToString() => Invariant($"({R(x):F1}, {R(y):F1}, {R(z):F1})");
 }
