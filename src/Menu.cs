@@ -7,11 +7,6 @@ public class Menu : MonoBehaviour
     public AudioSource sfx;
     public AudioSource menu_sound;
 
-    public Menu()
-    {
-    }
-
-
     private void OnMouseEnter()
     {
         this.transform.localScale = new Vector3(1.2f, 1, 1.2f);
