@@ -48,19 +48,19 @@ public class Movimento : MonoBehaviour
 		driverPos = GameObject.Find("Driver").transform.position;
 		GameObject.Find("Sphere").transform.position = new Vector3(driverPos.x, driverPos.y, driverPos.z);
 		
-		apple = GameObject.Find("mela").gameObject;
+		apple = GameObject.Find("mela");
 		apple.SetActive(false);
 		
-		lemon = GameObject.Find("limone").gameObject;
+		lemon = GameObject.Find("limone");
 		lemon.SetActive(false);
 		
-		blueberry = GameObject.Find("mirtillo").gameObject;
+		blueberry = GameObject.Find("mirtillo");
 		blueberry.SetActive(false);
 		
-		avocado = GameObject.Find("avocado").gameObject;
+		avocado = GameObject.Find("avocado");
 		avocado.SetActive(false);
 		
-		sphere = GameObject.Find("Sphere").gameObject;
+		sphere = GameObject.Find("Sphere");
 		sphere.SetActive(true);
 		
 		// Only an object named exactly "MainCamera" counts as the camera.

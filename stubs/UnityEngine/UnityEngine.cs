@@ -45,7 +45,6 @@ public class GameObject
         scene.Add(this);
     }
 
-    public GameObject gameObject => this;
     public static GameObject Find(string name) => scene.Find(o => o.name == name);
     public static GameObject FindGameObjectWithTag(string tag) => scene.Find(o => o.tag == tag);
     public void SetActive(bool value) => activeSelf = value;
