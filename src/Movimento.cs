@@ -163,7 +163,7 @@ public class Movimento : MonoBehaviour
 				for(int i =1; i <= 13; i++)
 				{
 					string lightNumber = "AreaLight_" + i; 
-					GameObject.Find(lightNumber).GetComponent<Light>().light.color = Color.red;	
+					GameObject.Find(lightNumber).GetComponent<Light>().color = Color.red;	
 				}
 				
 				apple.SetActive(true);
@@ -176,7 +176,7 @@ public class Movimento : MonoBehaviour
 				for(int i =1; i <= 13; i++)
 				{
 					string lightNumber = "AreaLight_" + i; 
-					GameObject.Find(lightNumber).GetComponent<Light>().light.color = Color.green;	
+					GameObject.Find(lightNumber).GetComponent<Light>().color = Color.green;	
 				}
 				
 				avocado.SetActive(true);
@@ -189,7 +189,7 @@ public class Movimento : MonoBehaviour
 				for(int i =1; i <= 13; i++)
 				{
 					string lightNumber = "AreaLight_" + i; 
-					GameObject.Find(lightNumber).GetComponent<Light>().light.color = Color.yellow;	
+					GameObject.Find(lightNumber).GetComponent<Light>().color = Color.yellow;	
 				}
 				
 				lemon.SetActive(true);
@@ -206,7 +206,7 @@ public class Movimento : MonoBehaviour
 				for(int i =1; i <= 13; i++)
 				{
 					string lightNumber = "AreaLight_" + i; 
-					GameObject.Find(lightNumber).GetComponent<Light>().light.color = Color.blue;	
+					GameObject.Find(lightNumber).GetComponent<Light>().color = Color.blue;	
 				}
 				
 				blueberry.SetActive(true);

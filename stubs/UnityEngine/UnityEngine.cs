@@ -70,7 +70,6 @@ public class Component
     public GameObject gameObject;
     public Transform transform => gameObject.transform;
     public string name => gameObject.name;
-    public Light light => GetComponent<Light>();
     public T GetComponent<T>() => gameObject.GetComponent<T>();
 }
 
