@@ -46,7 +46,7 @@ public class Movimento : MonoBehaviour
 		// The Sphere is moved to the Driver's position at start; both objects must exist by these
 		// names.
 		driverPos = GameObject.Find("Driver").transform.position;
-		GameObject.Find("Sphere").transform.position = new Vector3(driverPos.x, driverPos.y, driverPos.z);
+		GameObject.Find("Sphere").transform.position = driverPos;
 		
 		apple = GameObject.Find("mela");
 		apple.SetActive(false);
