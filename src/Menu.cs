@@ -9,7 +9,7 @@ public class Menu : MonoBehaviour
 
     private void OnMouseEnter()
     {
-        this.transform.localScale = new Vector3(1.2f, 1, 1.2f);
+        transform.localScale = new Vector3(1.2f, 1, 1.2f);
     }
 
     private void Start()
@@ -40,6 +40,6 @@ public class Menu : MonoBehaviour
 
     private void OnMouseExit()
     {
-        this.transform.localScale = new Vector3(1, 1, 1);
+        transform.localScale = Vector3.one;
     }
 }

@@ -15,6 +15,7 @@ public record struct Vector3(float x, float y, float z)
 {
     public static Vector3 zero => new(0, 0, 0);
     public static Vector3 up => new(0, 1, 0);
+    public static Vector3 one => new(1, 1, 1);
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
     static float R(float v) => MathF.Round(v, 1) + 0f;
