@@ -104,7 +104,7 @@ public static class Host
             if (!o.activeSelf) p.Add("hidden");
             if (t.position != Vector3.zero) p.Add("at " + t.position);
             if (o.GetComponent<Movimento>() != null) p.Add("facing " + t.TransformDirection(new Vector3(0, 0, 1)));
-            if (t.localScale != new Vector3(1, 1, 1)) p.Add("scale " + t.localScale);
+            if (t.localScale != Vector3.one) p.Add("scale " + t.localScale);
             if (o.GetComponent<Light>() is { color: var c } && c != default) p.Add("light " + c);
             if (o.GetComponent<BoxCollider>() is { isTrigger: false }) p.Add("solid");
             if (o.GetComponent<AudioSource>() is { isPlaying: true }) p.Add("playing");

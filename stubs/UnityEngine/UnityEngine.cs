@@ -82,7 +82,7 @@ public class MonoBehaviour : Component
 public class Transform : Component
 {
     public Vector3 position { get; set; }
-    public Vector3 localScale { get; set; } = new(1, 1, 1);
+    public Vector3 localScale { get; set; } = Vector3.one;
     public Q rotation = Q.Identity;
 
     public void Translate(float x, float y, float z, Space relativeTo)
